@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuItems : MonoBehaviour
+{
+    [UnityEngine.ContextMenu("Reset Name")]
+    static void ResetName()
+    {
+    }
+}
