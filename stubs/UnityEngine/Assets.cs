@@ -1,0 +1,50 @@
+// Stand-in for Unity's asset types UnityEngine.Sprite, TextAsset, Texture2D, Material and AudioClip (data only, nothing is drawn or played).
+using System.Text;
+
+namespace UnityEngine
+{
+    public class Sprite : Object { }
+
+    public class AudioClip : Object { }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
+        internal TextAsset(byte[] bytes) { this.bytes = bytes; }
+
+        public byte[] bytes { get; }
+        public string text => Encoding.UTF8.GetString(bytes);
+    }
+
+    public class Texture2D : Object
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+
+        public int width { get; private set; }
+        public int height { get; private set; }
+
+        // There is no screen to read from, so the pixels stay as they are.
+        public void ReadPixels(Rect source, int destX, int destY) { }
+
+        public bool Resize(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            return true;
+        }
+
+        public void Apply() { }
+    }
+
+    public class Material : Object
+    {
+        public Vector2 mainTextureOffset;
+
+        public Material() { }
+        public Material(Material source)
+        {
+            name = source.name;
+            mainTextureOffset = source.mainTextureOffset;
+        }
+    }
+}

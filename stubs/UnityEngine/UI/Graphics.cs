@@ -1,0 +1,18 @@
+// Stand-in for Unity UI's UnityEngine.UI.Graphic, Text and Image: they hold what would be drawn.
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : MonoBehaviour
+    {
+        public virtual Color color { get; set; } = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        public virtual string text { get; set; } = "";
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite { get; set; }
+    }
+}
