@@ -27,6 +27,7 @@ public class GameTypeButtonManager : MonoBehaviour {
 
     void Awake() {
         stateMachine_MainMenu = transform.root.GetComponent<StateMachine_MainMenu>();
+        trackListmanager = transform.root.GetComponentInChildren<TrackListManager>(true);
     }
 
     /// <summary>

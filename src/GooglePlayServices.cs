@@ -46,11 +46,12 @@ public class GooglePlayServices : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {
-
+        Social.localUser.Authenticate(success => { if (success) playerId = Social.localUser.id; });
     }
 
     public void ShowLeaderBoard() {
-        isAuth();
+        if (isAuth())
+            Social.ShowLeaderboardUI();
 
     }
 
@@ -229,7 +230,7 @@ public class GooglePlayServices : MonoBehaviour {
 
     private void LoadFromCloud(string fileName)
     {
-
+        ProcessCloudData(SavedGames.Read(fileName));
     }
 
     void LoadMainMenu()
@@ -353,7 +354,10 @@ public class GooglePlayServices : MonoBehaviour {
     }
 
     private void SaveToCloud(string filename) {
-
+        if (!isAuth())
+            return;
+        CreateCloudProgressFromLocalProgress();
+        SavedGames.Write(filename, SevenZipHelper.Compress(cloudProgress.ToBytes()));
     }
 
     public void SavedGameOpened() {

@@ -17,6 +17,9 @@ public class LeaderboardManager : MonoBehaviour
 	private Text worldRankingText;
 
 	[SerializeField]
+	private string leaderboardId = "best_scores";
+
+	[SerializeField]
 	private Dictionary<string, int> trackName_bestScore_Dict = new Dictionary<string, int>();
 
 	/// <summary>
@@ -90,6 +93,8 @@ public class LeaderboardManager : MonoBehaviour
 
 	public void GetLeaderboardRanking()
 	{
+		if (GooglePlayServices.isAuth())
+			Social.LoadScores(leaderboardId, scores => { foreach (var score in scores) if (score.userID == Social.localUser.id) SetWorldRanking(score.rank, score.value); });
 	}
 
 	/// <summary>

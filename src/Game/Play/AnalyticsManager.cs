@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// No analytics service here: events go to the log.
+/// </summary>
+public class AnalyticsManager : MonoBehaviour
+{
+    private static AnalyticsManager _instance;
+    public static AnalyticsManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+                _instance = new GameObject("AnalyticsManager").AddComponent<AnalyticsManager>();
+            return _instance;
+        }
+    }
+
+    public void LogAds(AdsType type, AdsTag tag, string detail)
+    {
+        Debug.Log("Analytics " + type + " " + tag + " " + detail);
+    }
+}
