@@ -13,6 +13,7 @@ public class WorldContainer : MonoBehaviour
         // The search includes inactive children. Every button stays hidden until AddTrack assigns
         // it an id.
         trackButtons=GetComponentsInChildren<TrackButton>(true);
+        index=0;
         foreach (TrackButton trackButton in trackButtons)
         {
             trackButton.gameObject.SetActive(false);
