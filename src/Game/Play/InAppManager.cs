@@ -83,7 +83,10 @@ public class InAppManager : MonoBehaviour, IStoreListener
         foreach (InAppNonConsumableProducts product in nonConsumableProducts)
         {
             if (product.googlePlayID == id && product.product == NonConsumable.NoAds)
+            {
                 GameProgress.instance.SetAds(true);
+                GameProgress.instance.SaveAllData();
+            }
         }
         return PurchaseProcessingResult.Complete;
     }
