@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Game-over screen. After the mission panel's animation the earnings count up and the
-/// rewarded-ad offer (RewardedAdsForGameOver) is shown.
+/// rewarded-ad offer (RewardedAdsForGameOver) is shown when something was earned.
 /// </summary>
 public class GameOver : MonoBehaviour
 {
@@ -20,6 +20,6 @@ public class GameOver : MonoBehaviour
     public void MissionPanelAnimationFinished()
     {
         totalEarningText.SetToValue(totalMoneyEarned, true);
-        rewardedOffer.SetActive(true);
+        rewardedOffer.SetActive(totalMoneyEarned > 0);
     }
 }
