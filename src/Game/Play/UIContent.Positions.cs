@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class UIContent
 {
     /// <summary>
-    /// Offset of a panel's come/go slide: it comes from, and goes towards, that side.
+    /// Offset of a panel's come/go slide: it comes in from that side and goes out the opposite way.
     /// </summary>
     private void GetAnimationPos(AnimaitonType type, out Vector2 pos)
     {
