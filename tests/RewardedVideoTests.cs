@@ -14,5 +14,6 @@ public class RewardedVideoTests : HostTest
         Assert.Equal(1000, GameProgress.instance.AllData.money);
         Assert.Equal("Money: 1,000", PopUpText());
         Assert.Equal("Claim", AudioManager.instance.audioSource.clip.name);
+        Assert.True(AudioManager.instance.audioSource.isPlaying);
     }
 }

@@ -13,7 +13,6 @@ public class Adunion4Unity
     // What the game asked for, read by the host.
     public string lastVideoPlacement;
     public string lastInterstitialPlacement;
-    public bool videoShowing;
     public string videoIcon;
     public string lastToast;
 
@@ -22,7 +21,6 @@ public class Adunion4Unity
     public void ShowVideoAd(string placement)
     {
         lastVideoPlacement = placement;
-        videoShowing = true;
     }
 
     public void ShowInterstitialAd(string placement) { lastInterstitialPlacement = placement; }
@@ -55,7 +53,6 @@ public class AdVideoCallBack
     {
         Action finished = callback;
         callback = null;
-        Adunion4Unity.Instance.videoShowing = false;
         if (finished != null)
             finished();
     }

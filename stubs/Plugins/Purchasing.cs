@@ -5,7 +5,7 @@ using System.Linq;
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
     public enum PurchaseFailureReason { PaymentDeclined }
     public enum InitializationFailureReason { NoProductsAvailable }
 
@@ -23,7 +23,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreController
     {
         ProductCollection products { get; }
-        void InitiatePurchase(Product product);
         void InitiatePurchase(string productId);
     }
 
@@ -40,7 +39,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition { id = id, type = type });
+            products.Add(new ProductDefinition { id = id });
             return this;
         }
     }
@@ -48,7 +47,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; internal set; }
-        public ProductType type { get; internal set; }
     }
 
     public class ProductMetadata
@@ -60,7 +58,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition { get; internal set; }
         public ProductMetadata metadata { get; internal set; }
-        public bool availableToPurchase { get; internal set; }
     }
 
     public class ProductCollection
@@ -90,8 +87,7 @@ namespace UnityEngine.Purchasing
                 all = builder.products.Select(p => new Product
                 {
                     definition = p,
-                    metadata = new ProductMetadata { localizedPriceString = StoreCatalogue.prices[p.id] },
-                    availableToPurchase = true
+                    metadata = new ProductMetadata { localizedPriceString = StoreCatalogue.prices[p.id] }
                 }).ToArray()
             };
             listener.OnInitialized(new StoreController { listener = listener, products = products }, new Extensions());

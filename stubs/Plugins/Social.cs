@@ -66,7 +66,7 @@ namespace UnityEngine.SocialPlatforms
     public interface IScore
     {
         string userID { get; }
-        long value { get; set; }
+        long value { get; }
         int rank { get; }
     }
 }

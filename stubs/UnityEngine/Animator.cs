@@ -11,9 +11,8 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
 
-        // Nothing consumes a trigger here, so it stays set until ResetTrigger.
+        // Nothing consumes a trigger here, so it stays set.
         public void SetTrigger(string name) => triggers.Add(name);
-        public void ResetTrigger(string name) => triggers.Remove(name);
 
         // Host read-out: whether the trigger is set.
         public bool WasTriggered(string name) => triggers.Contains(name);

@@ -9,7 +9,6 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
         internal TextAsset(byte[] bytes) { this.bytes = bytes; }
 
         public byte[] bytes { get; }

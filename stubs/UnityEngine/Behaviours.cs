@@ -6,8 +6,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class AudioSource : Behaviour
@@ -16,6 +14,5 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 }

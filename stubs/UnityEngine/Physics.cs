@@ -22,9 +22,5 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
-        public bool isKinematic;
-
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
     }
 }

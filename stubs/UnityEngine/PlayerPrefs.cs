@@ -18,8 +18,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
 
         public static bool HasKey(string key) => prefs.ContainsKey(key);
-        public static void DeleteKey(string key) => prefs.Remove(key);
         public static void DeleteAll() => prefs.Clear();
-        public static void Save() { }
     }
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
         // No per-renderer instances are tracked for arrays: setting materials replaces sharedMaterials.
         public Material[] materials
         {
-            get => sharedMaterials;
             set => sharedMaterials = value;
         }
     }

@@ -1,9 +1,9 @@
-// Stand-in for Unity's UnityEngine.Screen: the screen size, which the host may set.
+// Stand-in for Unity's UnityEngine.Screen: the screen size.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; set; } = 1920;
-        public static int height { get; set; } = 1080;
+        public static int width { get; } = 1920;
+        public static int height { get; } = 1080;
     }
 }

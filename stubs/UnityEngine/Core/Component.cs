@@ -11,7 +11,6 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
@@ -21,7 +20,6 @@ namespace UnityEngine
     {
         bool _enabled = true;
         public bool enabled { get => _enabled; set { if (_enabled == value) return; _enabled = value; Engine.Sync(this); } }
-        public bool isActiveAndEnabled => _enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

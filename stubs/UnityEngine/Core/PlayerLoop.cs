@@ -57,7 +57,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += deltaTime;
@@ -85,9 +84,8 @@ namespace UnityEngine
             Engine.behaviours.Clear();
             Engine.coroutines.Clear();
             Engine.invokes.Clear();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0f;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
             Time.timeScale = 1f;
-            Time.fixedDeltaTime = 0.02f;
             Time.frameCount = 0;
             SceneManagement.SceneManager.active = "";
         }

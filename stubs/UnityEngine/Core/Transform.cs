@@ -23,8 +23,6 @@ namespace UnityEngine
             Engine.Refresh(gameObject);
         }
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         // Path "A/B" among the children, inactive ones included.
         public Transform Find(string path)
@@ -46,7 +44,6 @@ namespace UnityEngine
             set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
     }
 
     public class RectTransform : Transform

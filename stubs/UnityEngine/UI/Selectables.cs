@@ -10,19 +10,14 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
     }
 
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
 
     public class Slider : Selectable
     {
         float m_Value;
 
-        public float minValue { get; set; } = 0f;
-        public float maxValue { get; set; } = 1f;
+        public float minValue { get; } = 0f;
+        public float maxValue { get; } = 1f;
 
         // Kept within minValue..maxValue.
         public float value
@@ -57,7 +52,6 @@ namespace UnityEngine.UI
         // A change fires onValueChanged; switching on first switches the group's other toggles off.
         public bool isOn
         {
-            get => m_IsOn;
             set
             {
                 if (m_IsOn == value) return;
