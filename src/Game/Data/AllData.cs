@@ -36,7 +36,7 @@ public class ModSaveData
 }
 
 /// <summary>
-/// A car's status and its selected mods, keyed by the mod enum's name.
+/// A car's (or pilot's) status and its selected mods, keyed by the mod enum's name.
 /// </summary>
 [Serializable]
 public class CarSaveData
@@ -46,10 +46,8 @@ public class CarSaveData
 }
 
 [Serializable]
-public class PilotSaveData
+public class PilotSaveData : CarSaveData
 {
-    public IDAndStatusJson IDAndStatusJson = new IDAndStatusJson();
-    public Dictionary<string, ModSaveData> mods = new Dictionary<string, ModSaveData>();
 }
 
 [Serializable]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using TinyLocalization;
 using UnityEngine;
@@ -118,26 +119,25 @@ public class GameProgress : MonoBehaviour
     }
 
     /// <summary>
-    /// Saved cars take their status and mods onto the current car with the same id; current cars
-    /// and mods the save lacks are kept, saved cars the list lacks are added.
+    /// Saved cars (and pilots) take their status and mods onto the current one with the same id;
+    /// current ones and mods the save lacks are kept, saved ones the list lacks are added.
     /// </summary>
     public void MergeSavedCarsWithNewMods(AllData savedData)
     {
-        foreach (var saved in savedData.cars)
-        {
-            var current = AllData.cars.Find(x => x.IDAndStatusJson.id == saved.IDAndStatusJson.id);
-            if (current == null) { AllData.cars.Add(saved); continue; }
-            current.IDAndStatusJson.status = saved.IDAndStatusJson.status;
-            foreach (var mod in saved.mods) current.mods[mod.Key] = mod.Value;
-        }
+        MergeSavedItems(AllData.cars, savedData.cars);
     }
 
     public void MergeSavedPilotsWithNewMods(AllData savedData)
     {
-        foreach (var saved in savedData.pilots)
+        MergeSavedItems(AllData.pilots, savedData.pilots);
+    }
+
+    static void MergeSavedItems<T>(List<T> currentItems, List<T> savedItems) where T : CarSaveData
+    {
+        foreach (var saved in savedItems)
         {
-            var current = AllData.pilots.Find(x => x.IDAndStatusJson.id == saved.IDAndStatusJson.id);
-            if (current == null) { AllData.pilots.Add(saved); continue; }
+            var current = currentItems.Find(x => x.IDAndStatusJson.id == saved.IDAndStatusJson.id);
+            if (current == null) { currentItems.Add(saved); continue; }
             current.IDAndStatusJson.status = saved.IDAndStatusJson.status;
             foreach (var mod in saved.mods) current.mods[mod.Key] = mod.Value;
         }
