@@ -22,6 +22,8 @@ public abstract class HostTest
         Adunion4Unity.Instance.lastVideoPlacement = Adunion4Unity.Instance.lastInterstitialPlacement = Adunion4Unity.Instance.videoIcon = Adunion4Unity.Instance.lastToast = null;
         AdVideoCallBack.Instance.SetCallback(null);
         UnbiasedTime.Instance.offset = TimeSpan.Zero;
+        Screen.width = 1920;
+        Screen.height = 1080;
     }
 
     /// <summary>

@@ -58,6 +58,15 @@ public class StartupTests : HostTest
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.Equal("player-1", GooglePlayServices.Instance.playerId);
         Assert.Equal(3, Cloud().AllData.tracks.Count);
+        Assert.Equal("1.0.0", Cloud().AllData.version);
+
+        // The seeded save is read back on the next start; the local progress is not lost to it.
+        GameProgress.instance.MoneyChange(1750, CurrencyInGame1.Money, CurrencySource.FreeRewards);
+        PlayerLoop.Reset();
+        BootScene.Build();
+        Frames(1f);
+        Assert.True(SceneManager.GetActiveScene().name == "MainMenu" || PopUpManager.Instance.saveChoicePanel.activeSelf);
+        Assert.Equal(1750, Local().money);
     }
 
     [Fact]
@@ -113,6 +122,7 @@ public class StartupTests : HostTest
     {
         Boot();
         GooglePlayServices.Instance.ShowLeaderBoard();
+        GooglePlayServices.Instance.ShowAchievements();
         Assert.Null(Social.shownUI);
 
         SignIn();
@@ -121,8 +131,10 @@ public class StartupTests : HostTest
         GooglePlayServices.Instance.ShowAchievements();
         Assert.Equal("achievements", Social.shownUI);
 
+        Screen.width = 1280;
+        Screen.height = 720;
         GooglePlayServices.Instance.CaptureScreenshot();
         var image = (Texture2D)BootScene.GetField(GooglePlayServices.Instance, "mScreenImage");
-        Assert.Equal(new[] { 384, 216 }, new[] { image.width, image.height });
+        Assert.Equal(new[] { 256, 144 }, new[] { image.width, image.height });
     }
 }

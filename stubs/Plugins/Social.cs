@@ -16,9 +16,9 @@ namespace UnityEngine
         static LocalUser user = new LocalUser();
         public static ILocalUser localUser { get { return user; } }
 
-        public static void ShowAchievementsUI() { shownUI = "achievements"; }
+        public static void ShowAchievementsUI() { if (user.authenticated) shownUI = "achievements"; }
 
-        public static void ShowLeaderboardUI() { shownUI = "leaderboard"; }
+        public static void ShowLeaderboardUI() { if (user.authenticated) shownUI = "leaderboard"; }
 
         // The board's scores, best first, ranked from 1.
         public static void LoadScores(string leaderboardID, Action<IScore[]> callback)

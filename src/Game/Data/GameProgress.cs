@@ -45,7 +45,7 @@ public class GameProgress : MonoBehaviour
     /// </summary>
     void CreateAllData()
     {
-        AllData = new AllData();
+        AllData = new AllData { version = gameVersion };
         foreach (var trackSO in Database.Instance.allTracks)
             AllData.tracks.Add(new TrackSaveData { id = trackSO.track.jsonProperties.id, status = AllData.tracks.Count == 0 ? LockStatus.Unlocked : LockStatus.Locked });
         foreach (var car in Database.Instance.allCars)
