@@ -113,7 +113,9 @@ public static class Program
         }
         var modeButton = BootScene.Child(menu, "Classic");
         var manager = AddModeButton(modeButton);
+        lists.gameObject.SetActive(false);
         manager.OpenTrackListPanel();
+        lists.gameObject.SetActive(true);
         foreach (var button in lists.GetComponentsInChildren<TrackButton>())
             Console.WriteLine($"  {button.transform.parent.name}: {button.GetComponentInChildren<Text>().text}");
 

@@ -110,8 +110,8 @@ public class RewardedAdsForCarModification : RewardedAds
     }
 
     /// <summary>
-    /// For Car and PilotMod the view is saved first, so the remaining-count check and the callback
-    /// both see the new count. CarMod only saves the view.
+    /// The view is saved first, so the remaining-count check and the callback both see the new
+    /// count.
     /// </summary>
     protected override void GiveReward()
     {
@@ -147,6 +147,12 @@ public class RewardedAdsForCarModification : RewardedAds
 
                 CarModification selectedCarMod = (CarModification)selectedItem;
                 selectedCarMod.SaveAsOneRewardedWatched();
+                GetComponent<PurchaseButtonManager>().RewardedVideoCallback();
+
+                if (selectedCarMod.GetRemainingRewardedCount() != 0)
+                {
+                    CheckForVideoIsReady();
+                }
                 break;
             default:
                 break;

@@ -139,6 +139,7 @@ public class AdsTests : HostTest
         ads.ShowRewardedAd();
         Watched();
         Assert.Equal(LockStatus.Purchased, car.status);
+        Assert.Equal(LockStatus.Purchased, SaveManager.GetAllJson().cars[GameProgress.instance.GetCarIndex(9)].IDAndStatusJson.status);
     }
 
     [Fact]
@@ -245,7 +246,6 @@ public class AdsTests : HostTest
             Assert.Equal(left, pilot.GetRemainingRewardedCount());
             Assert.Equal(left == 0 ? LockStatus.Purchased : LockStatus.Locked, pilot.IDAndSatatus.status);
         }
-        EventManager.OnItemPurchased -= onPurchased;
         Assert.Same(pilot, bought);
 
         var carMod = new CarModification { IDAndSatatus = new IDAndStatusJson { id = 3 }, price = 5, currency = CurrencyInGame1.Video };
@@ -258,6 +258,12 @@ public class AdsTests : HostTest
         Adunion4Unity.videoReady = false;
         ads.Init(RewardedVideoItem.CarMod, "Mods", "3");
         Assert.False(button.interactable);
+        Adunion4Unity.videoReady = true;
+        ads.ShowRewardedAd();
+        Watched();
+        EventManager.OnItemPurchased -= onPurchased;
+        Assert.Equal(LockStatus.Purchased, carMod.IDAndSatatus.status);
+        Assert.Same(carMod, bought);
         buy.SelectedModification = new CarModification { price = 100, currency = CurrencyInGame1.Money };
         ads.Init(RewardedVideoItem.CarMod, "Mods", "0");
         Frames(2f);

@@ -74,7 +74,9 @@ public class MenuTests : HostTest
         var free = ModeButton(menu, RaceType.FREE);
         Assert.Equal("PRIZE, Money, Classic, Finish the track before the time runs out., Money, Classic", Shows(classic));
         Assert.Equal("No Time Limit, Max Fun, Free Ride, Drive as long as you like., Free", Shows(free));
+        lists.gameObject.SetActive(false);
         classic.OpenTrackListPanel();
+        lists.gameObject.SetActive(true);
         Assert.Equal("City Circuit, American GP", Shows(lists));
         free.OpenTrackListPanel();
         Assert.Equal("City Circuit", Shows(lists));

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Garage button for one car; a video-priced car is bought once its last video is watched.
+/// Garage button for one car; a video-priced car is bought and saved once its last video is watched.
 /// </summary>
 public class BuyCarButton : MonoBehaviour
 {
@@ -10,6 +10,10 @@ public class BuyCarButton : MonoBehaviour
     public void RewardedVideoCallback()
     {
         if (CarPrice.GetRemainingRewardedCount() == 0)
+        {
             GameProgress.instance.BuyCar(CarPrice.id);
+            GameProgress.instance.SaveAllData();
+            GameProgress.instance.SaveAllToCloud();
+        }
     }
 }

@@ -14,6 +14,6 @@ public class TrackButton : MonoBehaviour
         this.id = id;
         gameObject.SetActive(true);
         Track track = Database.Instance.allTracks.Find(t => t.track.jsonProperties.id == id).track;
-        GetComponentInChildren<Text>().text = LocalizationManager.Instance.GetLocalizedText(track.trackName.ToString());
+        GetComponentInChildren<Text>(true).text = LocalizationManager.Instance.GetLocalizedText(track.trackName.ToString());
     }
 }
