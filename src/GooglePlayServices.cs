@@ -46,7 +46,11 @@ public class GooglePlayServices : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {
-        Social.localUser.Authenticate(success => { if (success) playerId = Social.localUser.id; });
+        Social.localUser.Authenticate(success =>
+        {
+            if (success)
+                playerId = Social.localUser.id;
+        });
     }
 
     public void ShowLeaderBoard() {

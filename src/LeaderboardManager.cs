@@ -93,8 +93,19 @@ public class LeaderboardManager : MonoBehaviour
 
 	public void GetLeaderboardRanking()
 	{
-		if (GooglePlayServices.isAuth())
-			Social.LoadScores(leaderboardId, scores => { foreach (var score in scores) if (score.userID == Social.localUser.id) SetWorldRanking(score.rank, score.value); });
+		if(GooglePlayServices.isAuth())
+		{
+			Social.LoadScores(leaderboardId, scores =>
+			{
+				foreach(var score in scores)
+				{
+					if(score.userID == Social.localUser.id)
+					{
+						SetWorldRanking(score.rank, score.value);
+					}
+				}
+			});
+		}
 	}
 
 	/// <summary>
