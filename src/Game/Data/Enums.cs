@@ -1,4 +1,3 @@
-// The game's enums, with the values its scripts name.
 public enum AdsTag { Game_Over, TimeExtend, Daily_Track_Entrance, Free_Rewards_Gift, Free_Rewards_Money, ItemUnlock }
 public enum AdsType { Rewarded }
 public enum PopUpType { InfoMessage, RewardMessage, ConflictMessage, SelectSaveData }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// No analytics service here: events go to the log.
+/// Writes each ad event to the log.
 /// </summary>
 public class AnalyticsManager : MonoBehaviour
 {

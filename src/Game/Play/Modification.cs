@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// One buyable item of a car or pilot. Video-priced items need 5 videos at price 7, else 2 (as
-/// ModButton shows them); watched counts are kept in PlayerPrefs under SaveKey.
+/// One buyable item of a car or pilot. Video-priced items need 5 videos at price 7, else 2;
+/// watched counts are kept in PlayerPrefs under SaveKey.
 /// </summary>
 [Serializable]
 public abstract class Modification

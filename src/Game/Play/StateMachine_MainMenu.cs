@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Marks the main menu's root; only looked up.
+/// Marks the main menu's root.
 /// </summary>
 public class StateMachine_MainMenu : MonoBehaviour
 {

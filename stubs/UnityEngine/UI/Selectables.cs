@@ -1,4 +1,4 @@
-// Stand-in for Unity UI's controls UnityEngine.UI.Selectable, Button, Slider, Toggle and ToggleGroup (the host presses them).
+// Stand-in for Unity UI's controls UnityEngine.UI.Selectable, Button, Slider, Toggle and ToggleGroup.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
