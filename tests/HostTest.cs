@@ -19,7 +19,7 @@ public abstract class HostTest
         SavedGames.Clear();
         StoreCatalogue.Clear();
         Adunion4Unity.videoReady = true;
-        Adunion4Unity.Instance.lastVideoPlacement = Adunion4Unity.Instance.lastInterstitialPlacement = Adunion4Unity.Instance.videoIcon = Adunion4Unity.Instance.lastToast = null;
+        Adunion4Unity.Instance.lastVideoPlacement = Adunion4Unity.Instance.lastInterstitialPlacement = Adunion4Unity.Instance.videoIcon = null;
         AdVideoCallBack.Instance.SetCallback(null);
         UnbiasedTime.Instance.offset = TimeSpan.Zero;
         Screen.width = 1920;

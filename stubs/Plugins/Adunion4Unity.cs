@@ -14,7 +14,6 @@ public class Adunion4Unity
     public string lastVideoPlacement;
     public string lastInterstitialPlacement;
     public string videoIcon;
-    public string lastToast;
 
     public bool IsVideoReady() { return videoReady; }
 
@@ -34,7 +33,6 @@ public class Adunion4Unity
 
     public void Toast(string text)
     {
-        lastToast = text;
         Debug.Log("Toast: " + text);
     }
 }

@@ -9,7 +9,6 @@ using UnityEngine;
 public class CarProperties
 {
     public int id;
-    public int price;
     public CurrencyInGame1 currency;
     public int requiredVideos;
 
