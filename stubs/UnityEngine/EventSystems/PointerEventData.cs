@@ -7,10 +7,10 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) { }
 
-        public GameObject pointerEnter { get; }
-        public Vector2 position { get; }
+        public GameObject pointerEnter { get; set; }
+        public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Camera pressEventCamera { get; }
+        public Camera pressEventCamera { get; set; }
     }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
