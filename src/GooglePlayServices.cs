@@ -266,7 +266,8 @@ public class GooglePlayServices : MonoBehaviour {
     private void ProcessCloudData(byte[] cloudData) {
 
 
-        // With no cloud data, the cloud is seeded from local progress, the first run ends and the game starts.
+        // With no cloud data, the cloud is seeded from local progress, the first run ends and the
+        // game starts.
         if (cloudData == null || cloudData.Length == 0) {
             CreateCloudProgressFromLocalProgress();
             GameProgress.instance.SaveAllToCloud();
