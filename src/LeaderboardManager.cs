@@ -37,9 +37,9 @@ public class LeaderboardManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds one entry per TrackName. The key is the localized world name of the first matching
-	/// track plus the localized track name, and the value is the highest best score among tracks
-	/// sharing that name. A repeated key would make Add throw.
+	/// Builds one entry per TrackName that has database tracks. The key is the localized world name
+	/// of the first matching track plus the localized track name, and the value is the highest best
+	/// score among tracks sharing that name. A repeated key would make Add throw.
 	/// </summary>
 	void SetTrackName_BestScore_Dict()
 	{
@@ -56,7 +56,7 @@ public class LeaderboardManager : MonoBehaviour
 			}
 
 			if(_totalBestScore_per_trackList.Count == 0) //if there is no track unlocked bu player
-				return;
+				continue;
 			
 			// For example, best scores 300, 1000 and 450 give the entry 1000.
 			int _maxTotalBestScore = Mathf.Max(_totalBestScore_per_trackList.ToArray());

@@ -43,6 +43,8 @@ public class MenuTests : HostTest
         Assert.Equal("London City Circuit, 1,200, New York American GP, 400, 1,600", Leaderboard());
         Social.leaderboards["best_scores"]["me"] = 1600;
         Assert.EndsWith("400, 2, 1,600", Leaderboard());
+        Database.Instance.allTracks.RemoveAll(t => t.track.trackName == TrackName.American_GP);
+        Assert.Equal("London City Circuit, 1,200, 2, 1,200", Leaderboard());
     }
 
     static GameTypeButtonManager ModeButton(GameObject menu, RaceType type)
