@@ -35,7 +35,8 @@ public class MainMenuCamera : MonoBehaviour {
 	bool doCarAnimation;
 	public bool isCarRotatingManually;
     /// <summary>
-    /// Comparisons use squared distances, so this tolerance of 0.01 is checked against 0.0001.
+    /// Distance comparisons use squared distances, so this tolerance of 0.01 is checked against
+    /// 0.0001. The rotation comparison takes it in degrees.
     /// </summary>
     float errorVector = 0.01f;
     /// <summary>
@@ -103,7 +104,7 @@ public class MainMenuCamera : MonoBehaviour {
         {
             if((mainCamera.localPosition - newPos).sqrMagnitude <= errorVector * errorVector)
             {
-                if((mainCamera.localRotation.eulerAngles - newRot).sqrMagnitude <= errorVector * errorVector)
+                if(Quaternion.Angle(transform.rotation, Quaternion.Euler(newRot)) <= errorVector)
                 {
                     isCameraRotating = false;
                 }

@@ -177,7 +177,7 @@ public class MenuTests : HostTest
     void At(Transform focus, Transform mark, bool render, bool rotates)
     {
         Assert.Equal((render, rotates), (Renders(3f), touch.isEnabled));
-        Assert.True((focus.position - cam.transform.position).magnitude < .01f && mark.position == cam.mainCamera.localPosition, $"{cam.transform.position}");
+        Assert.True((focus.position - cam.transform.position).magnitude < .01f && (mark.position - cam.mainCamera.localPosition).magnitude < .01f, $"{cam.transform.position}");
         Assert.True(Quaternion.Euler(mark.eulerAngles) == cam.transform.rotation);
     }
 
@@ -186,6 +186,9 @@ public class MenuTests : HostTest
     {
         Garage();
         At(cam.carFocusPoint, cam.stateCameraDict[MainMenuStates1.MainMenu], true, true);
+        cam.transform.rotation = Quaternion.Euler(0, 45, 0);
+        Frames(1f);
+        Assert.True(Quaternion.Euler(0, 45, 0) == cam.transform.rotation);
         cam.SetCameraTarget(Mods_Pilot.Helmet);
         At(cam.pilotFocusPoint, cam.modPilotCameraTransformDict[Mods_Pilot.Helmet], true, true);
         cam.SetCameraTarget(MainMenuStates1.DetailMod);

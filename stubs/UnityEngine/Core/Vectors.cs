@@ -66,6 +66,8 @@ namespace UnityEngine
         static float Deg(float rad) { float d = rad * Mathf.Rad2Deg % 360f; return d < 0f ? d + 360f : d; }
 
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        // Degrees between the two rotations; 0 wherever == holds.
+        public static float Angle(Quaternion a, Quaternion b) { float d = MathF.Abs(Dot(a, b)); return d > 0.999999f ? 0f : 2f * MathF.Acos(MathF.Min(d, 1f)) * Mathf.Rad2Deg; }
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
