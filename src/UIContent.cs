@@ -59,6 +59,7 @@ public partial class UIContent : MonoBehaviour
 
 
         activeState = AnimaitonState.Gone;
+        _image = GetComponent<Image>();
 
         // The fade target is a CanvasGroup if present, otherwise an Image. With neither, both fade
         // flags are switched off and SetAlpha is never reached.
@@ -68,8 +69,6 @@ public partial class UIContent : MonoBehaviour
 
             if (_canvas == null)
             {
-                _image = GetComponent<Image>();
-
                 if(_image == null)
                 {
                     isGoesTo0Alpha = false;

@@ -137,6 +137,11 @@ public class MenuTests : HostTest
         ui.ChangeColor(0.5f);
         Frames(0.8f);
         Assert.Matches(@" RGBA\(0.00\d, 1.000, 1.000, 0.000\)", state());
+        var grouped = Panel(AnimaitonType.Up, typeof(CanvasGroup), typeof(Image));
+        grouped.isColorChange = true;
+        grouped.ChangeColor(0.5f);
+        Frames(0.8f);
+        Assert.Matches(@"^RGBA\(0.00\d, 1.000, 1.000, 1.000\)", grouped.GetComponent<Image>().color.ToString());
     }
 
     [Fact]
