@@ -348,12 +348,16 @@ public class GooglePlayServices : MonoBehaviour {
     }
     // Captures a screenshot for attachment to the game state
     public void CaptureScreenshot() {
-        // Resize sets the texture to a fifth per side, so 1920x1080 becomes 384x216.
+        // The kept image is a fifth per side, so 1920x1080 becomes 384x216.
         mScreenImage = new Texture2D(Screen.width, Screen.height);
         mScreenImage.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 
-        // Scale the screenshot down to a more reasonable size
-        mScreenImage.Resize(mScreenImage.width / 5, mScreenImage.height / 5);
+        // Scale the screenshot down to a more reasonable size, keeping every fifth pixel
+        Texture2D fullImage = mScreenImage;
+        mScreenImage = new Texture2D(fullImage.width / 5, fullImage.height / 5);
+        for (int y = 0; y < mScreenImage.height; y++)
+            for (int x = 0; x < mScreenImage.width; x++)
+                mScreenImage.SetPixel(x, y, fullImage.GetPixel(x * 5, y * 5));
         mScreenImage.Apply();
 
         Debug.Log("Captured screen: " + mScreenImage);

@@ -17,20 +17,17 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
 
-        public int width { get; private set; }
-        public int height { get; private set; }
+        public int width { get; }
+        public int height { get; }
+        Color[] pixels;
 
         // There is no screen to read from, so the pixels stay as they are.
         public void ReadPixels(Rect source, int destX, int destY) { }
 
-        public bool Resize(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-            return true;
-        }
+        public Color GetPixel(int x, int y) => pixels[y * width + x];
+        public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
 
         public void Apply() { }
     }
