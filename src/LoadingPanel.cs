@@ -56,16 +56,18 @@ public class LoadingPanel : MonoBehaviour
     /// <param name="_value">If set to <c>true</c> set panel visible.</param>
     public void ShowLoadingPanel(bool _value)
     {
-        // Coroutines cannot start on an inactive object, so the fade runs only while the panel is
-        // active in the hierarchy.
+        // Coroutines cannot start on an inactive object, so the fade and the unload run only while
+        // the panel is active in the hierarchy.
         if(_value == false)
         {
             if(this.gameObject.activeInHierarchy)
+            {
                 StartCoroutine(Fading());
 
-            // The current sprite is captured now, so the unload targets the image that was on
-            // screen when hiding began.
-            StartCoroutine(UnloadImage(image.sprite, 1.0f));
+                // The current sprite is captured now, so the unload targets the image that was on
+                // screen when hiding began.
+                StartCoroutine(UnloadImage(image.sprite, 1.0f));
+            }
         }
         else
         {
@@ -83,6 +85,7 @@ public class LoadingPanel : MonoBehaviour
         this.gameObject.SetActive(_value);
         SetRandomImageOnBG();
         this.gameObject.transform.Find("MainLoading Panel").gameObject.SetActive(true);
+        ShowGameTypeTip(_value, raceType);
     }
 
     private IEnumerator UnloadImage(Sprite splashImage, float delay)
