@@ -51,11 +51,12 @@ public class WrongWayScript : MonoBehaviour {
         while (t <1)
         {
             // aValue stays 0 in this class. Each frame moves alpha 30% of the remaining way, and
-            // the loop stops after about 0.3 s, so alpha may not reach exactly 0.
+            // the loop stops after about 0.3 s, so alpha is set to aValue at the end.
             wrongWayCG.alpha = Mathf.Lerp(wrongWayCG.alpha, aValue, aTime);
             yield return null;
             t += Time.deltaTime / aTime;
         }
+        wrongWayCG.alpha = aValue;
 
         isCouroutinePlaying = false;
     }
