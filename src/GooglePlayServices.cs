@@ -195,7 +195,6 @@ public class GooglePlayServices : MonoBehaviour {
         for (int i = 0; i < GameProgress.instance.AllData.cars.Count; i++)
         {
             var item = GameProgress.instance.AllData.cars[i];
-            var item_id = GameProgress.instance.AllData.cars[i].IDAndStatusJson.id;
 
             // Local cars past the end of the cloud list keep their selections. Cloud cars are
             // found by id, and their mods are matched by position in key order.
@@ -278,12 +277,10 @@ public class GooglePlayServices : MonoBehaviour {
         }
 
         // Cloud bytes are LZMA-compressed and must be decompressed before deserializing.
-        byte[] depressedData = SevenZipHelper.Decompress(cloudData);
-        Debug.Log("decompressedData.length" + depressedData.Length);
+        byte[] decompressedData = SevenZipHelper.Decompress(cloudData);
+        Debug.Log("decompressedData.length" + decompressedData.Length);
 
-        var tempCloudProgress = AllCloudSaveData.FromBytes(depressedData);
-
-        cloudProgress = tempCloudProgress;
+        cloudProgress = AllCloudSaveData.FromBytes(decompressedData);
 
         // On a first run the cloud save wins without asking. The flag is cleared so this happens
         // only once.
