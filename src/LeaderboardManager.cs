@@ -116,7 +116,7 @@ public class LeaderboardManager : MonoBehaviour
 		if(_rank > 0)
 		{
 			worldRankingPanel.gameObject.SetActive(true);
-			worldRankingText.text = (_rank).ToString();
+			worldRankingText.text = _rank.ToString();
 		}
 	}
 
